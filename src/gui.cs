@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class gui : MonoBehaviour {
+
+    void Start()
+    {
+    }
+    void Update()
+    {
+    }
+    void OnGUI()
+    {
+    }
+   
+}
