@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -122,14 +121,7 @@ namespace UnityEngine
             if (!methods.TryGetValue(key, out var method))
                 methods[key] = method = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (method == null) return;
-            try
-            {
-                method.Invoke(target, method.GetParameters().Length == 0 ? null : args);
-            }
-            catch (TargetInvocationException e)
-            {
-                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-            }
+            method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : args, null);
         }
 
         static void SendToObject(GameObject target, string message, object arg)
@@ -141,7 +133,8 @@ namespace UnityEngine
         internal static void StartCoroutine(MonoBehaviour owner, string name)
         {
             var method = owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            var routine = new Routine { owner = owner, name = name, body = (IEnumerator)method.Invoke(owner, null) };
+            var body = (IEnumerator)method.Invoke(owner, BindingFlags.DoNotWrapExceptions, null, null, null);
+            var routine = new Routine { owner = owner, name = name, body = body };
             routines.Add(routine);
             Advance(routine);
         }

@@ -85,7 +85,7 @@ namespace UnityEngine
         {
             float d = (float)(radians * 180 / Math.PI) % 360;
             if (d < 0) d += 360;
-            return d >= 359.9995f ? 0 : d;
+            return d >= 359.9995f || d == 0 ? 0 : d;
         }
 
         /// <summary>The rotation whose forward is the given direction, with y as near up as it can be.</summary>
