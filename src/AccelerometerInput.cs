@@ -70,7 +70,7 @@ public class AccelerometerInput : MonoBehaviour
             // Each marker keeps its own x and y, and only its z follows the vehicle by the offset
             // captured in Start.
             busStartOffset.position = new Vector3(busStartOffset.position.x, busStartOffset.position.y, deltabusStartPostion.z + transform.position.z);
-            busEndoffset.position = new Vector3(busStartOffset.position.x, busEndoffset.position.y, deltabusEndPosition.z + transform.position.z);
+            busEndoffset.position = new Vector3(busEndoffset.position.x, busEndoffset.position.y, deltabusEndPosition.z + transform.position.z);
             // Zeroed each frame so physics motion does not add to the position written directly in
             // Move.
             GetComponent<Rigidbody>().velocity = Vector3.zero;
@@ -111,6 +111,7 @@ public class AccelerometerInput : MonoBehaviour
         // Must run before startpostion is reset to the current position, or the displacement is
         // always zero.
         carSpeed = CalculateCarSpeed();
+        PlayerPrefs.SetInt("carspeed", (int)carSpeed);
 
         //for start postion and velocity
         startpostion = transform.position;

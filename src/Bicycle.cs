@@ -25,6 +25,11 @@
 
         private void FixedUpdate()
         {
+            // Steer comes from the on-screen wheel in control mode 1, else from the tilt; the HUD's
+            // throttle and brake prefs add to the buttons' own inputs.
+            steerInput = PlayerPrefs.GetInt("controlmode") == 1 ? PlayerPrefs.GetFloat("steer") : Input.acceleration.x;
+            acinput.Move(steerInput, Mathf.Max(throttleInput, PlayerPrefs.GetFloat("throttle")), handbrake || PlayerPrefs.GetFloat("handbrake") == 1);
+            mainCamera.fieldOfView = currentfieldOfview;
         }
 
         public void ThrottleUp()
