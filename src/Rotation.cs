@@ -124,9 +124,6 @@ using UnityEngine;
 						isMouseUp = false;
 					}
 					currentsteer=total/180;
-					if(currentsteer<1){
-						PlayerPrefs.SetFloat ("steer", currentsteer );
-					}
 				}else if(total<0){
 					total = total + Utils.getX(14);
 					if (total >0) {
@@ -134,9 +131,6 @@ using UnityEngine;
 						isMouseUp = false;
 					}
 					currentsteer=total/180;
-					if(currentsteer>-1){
-						PlayerPrefs.SetFloat ("steer", currentsteer );
-					}
 				}
 							
 								// The second step is 14 degrees against the last turning
