@@ -40,7 +40,14 @@ public static class Scenes
 
     static AudioClip Clip(string name) => new AudioClip { name = name };
 
-    static GameObject MainCamera() => Make("MainCamera", 0, 0, -10, "MainCamera");
+    /// <summary>The menu scenes' main camera, with the sound the scripts on it play.</summary>
+    static GameObject MainCamera()
+    {
+        var camera = Make("MainCamera", 0, 0, -10, "MainCamera");
+        camera.AddComponent<Camera>();
+        camera.AddComponent<AudioSource>();
+        return camera;
+    }
 
     // The HUD camera looks along +z from far below the road; 1 unit in front of it is 48 pixels
     // on an 800x480 screen, so a button at (x, y) is at screen (400 + 48x, 240 + 48y).
@@ -158,8 +165,8 @@ public static class Scenes
         lanes.indis = Enumerable.Range(0, 8).Select(i =>
         {
             var indicator = Make($"{tag} indicator {i}", x, 1.5f, z, parent: car);
-            Make($"{tag} indicator {i} left", x - 1, 1.5f, z, parent: indicator);
-            Make($"{tag} indicator {i} right", x + 1, 1.5f, z, parent: indicator);
+            Hidden(Make($"{tag} indicator {i} left", x - 1, 1.5f, z, parent: indicator));
+            Hidden(Make($"{tag} indicator {i} right", x + 1, 1.5f, z, parent: indicator));
             return indicator;
         }).ToArray();
     }
@@ -175,8 +182,6 @@ public static class Scenes
     static void LevelSelectionScene()
     {
         var camera = MainCamera();
-        camera.AddComponent<Camera>();
-        camera.AddComponent<AudioSource>();
         var selection = camera.AddComponent<LevelSelection>();
         selection.click = Clip("click");
         selection.loading = Hidden(Make("loading", 0, 0, 0));
@@ -195,8 +200,6 @@ public static class Scenes
     static void RouteSelection()
     {
         var camera = MainCamera();
-        camera.AddComponent<Camera>();
-        camera.AddComponent<AudioSource>();
         var paths = camera.AddComponent<pathselection1>();
         paths.adio = Clip("click");
         paths.levels = new[] { ("hills", "hills"), ("desert", "desert"), ("snow", "snow1"), ("sea", "sea"), ("random", "random") }

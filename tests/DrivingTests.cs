@@ -98,7 +98,9 @@ public class DrivingTests : GameTest
     [Fact]
     public void HudButtonsWorkOnlyWhileThePauseMenuIsClosed()
     {
-        Run("pref Bike 1", "pref volume 1", "load Level1", "frames 1");
+        Run("pref Bike 1", "load Level1", "frames 1");
+        Assert.Equal(0, Get<AudioSource>("HudCamera").volume);
+        Run("pref volume 1", "frames 1");
         Assert.True(Named("Vehicle1").activeSelf);
         Assert.Equal((false, true), (Named("Bike0").activeSelf, Named("Bike1").activeSelf));
         Assert.Equal("challangesAnimation", Get<Animation>("levelStrip").playedClip);

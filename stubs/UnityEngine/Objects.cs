@@ -21,7 +21,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         /// <summary>Joins the current scene.</summary>
         public GameObject(string name)
@@ -112,7 +111,6 @@ namespace UnityEngine
         public Vector3 right => rot * Vector3.right;
         public Vector3 up => rot * Vector3.up;
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         /// <summary>Moves along the object's own axes.</summary>

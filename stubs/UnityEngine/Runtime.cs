@@ -28,7 +28,7 @@ namespace UnityEngine
         public static void SetString(string key, string value) => values[key] = value;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended, Canceled }
 
     public struct Touch
     {
@@ -72,7 +72,7 @@ namespace UnityEngine
         }
     }
 
-    public enum ScreenOrientation { Portrait, Landscape }
+    public enum ScreenOrientation { Landscape }
 
     public static class Screen
     {
