@@ -84,8 +84,10 @@ public class TrafficTests : GameTest
         foreach (var c in cases)
         {
             Run(FormattableString.Invariant($"move bus {c.from} 0.5 {At("player").z + 500}"),
-                $"pref left {c.left}", $"pref right {c.right}", "pref currentTrafficCar bus", "frames 400");
+                $"pref left {c.left}", $"pref right {c.right}", "pref doray 1", "pref currentTrafficCar bus", "frames 400");
             Assert.InRange(At("bus").x, c.low, c.high);
+            Assert.Equal(c.low == c.high ? 1 : 0, PlayerPrefs.GetInt("doray"));
+            Assert.False(Named("bus indicator 0").activeSelf);
         }
     }
 
