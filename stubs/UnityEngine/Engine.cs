@@ -115,11 +115,18 @@ namespace UnityEngine
             foreach (var b in Running()) Send(b, message);
         }
 
+        /// <summary>The behaviour's method of that name, whatever its access, or null; looked up once per type.</summary>
+        static MethodInfo Method(MonoBehaviour target, string name)
+        {
+            var key = (target.GetType(), name);
+            if (!methods.TryGetValue(key, out var method))
+                methods[key] = method = target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return method;
+        }
+
         static void Send(MonoBehaviour target, string message, params object[] args)
         {
-            var key = (target.GetType(), message);
-            if (!methods.TryGetValue(key, out var method))
-                methods[key] = method = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var method = Method(target, message);
             if (method == null) return;
             method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : args, null);
         }
@@ -132,8 +139,7 @@ namespace UnityEngine
 
         internal static void StartCoroutine(MonoBehaviour owner, string name)
         {
-            var method = owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            var body = (IEnumerator)method.Invoke(owner, BindingFlags.DoNotWrapExceptions, null, null, null);
+            var body = (IEnumerator)Method(owner, name).Invoke(owner, BindingFlags.DoNotWrapExceptions, null, null, null);
             var routine = new Routine { owner = owner, name = name, body = body };
             routines.Add(routine);
             Advance(routine);
