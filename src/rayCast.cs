@@ -45,8 +45,10 @@ public class rayCast : MonoBehaviour
                 }
             }
         }
-        // Every car sharing the tag reacts, not only the one the horn ray hit.
-        if(gameObject.GetComponent<Collider>().tag == PlayerPrefs.GetString("currentTrafficCar"))
+        // Every car sharing the tag reacts, not only the one the horn ray hit. The horn hands the
+        // tag over every frame it is held, so a car whose indicator is on (a lane change under
+        // way) starts no second one.
+        if(gameObject.GetComponent<Collider>().tag == PlayerPrefs.GetString("currentTrafficCar") && (index < 0 || !indis[index].activeSelf))
         { 
             // A tag outside these eight leaves index at its last value, or at -1 on the first
             // match, which makes the array access below throw.
@@ -179,8 +181,8 @@ public class rayCast : MonoBehaviour
         transform.Translate(0.05f, 0, 0);
         if (gameObject.transform.position.x <= 96.617f)
         {
-            // Clearing the shared target tag stops Update from starting another lane change while
-            // this one runs.
+            // Clearing the shared target tag stops Update from starting another lane change once
+            // the horn is let go; while it is held, the lit indicator does.
             PlayerPrefs.SetString("currentTrafficCar", "lol");
             StartCoroutine("delayMovementfirst");
         }

@@ -48,6 +48,9 @@ public class TrafficTests : GameTest
         Assert.Equal(("bus", 1), (PlayerPrefs.GetString("currentTrafficCar"), PlayerPrefs.GetInt("doray")));
         Assert.True(Named("bus indicator 0").activeSelf);
         Assert.Equal((true, false), (Named("bus indicator 0 left").activeSelf, Named("bus indicator 0 right").activeSelf));
+        float x = At("bus").x;
+        Run("frames 10");
+        Assert.Equal(x - 0.5f, At("bus").x, 2);
         Run("frames 250");
         Assert.InRange(At("bus").x, 84, 85.605f);
         Assert.Equal(0, PlayerPrefs.GetInt("doray"));
