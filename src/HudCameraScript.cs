@@ -58,9 +58,9 @@ public class HudCameraScript : MonoBehaviour {
 		}else if(PlayerPrefs.GetInt("volume")==1){
 			GetComponent<AudioSource>().volume=1;
 		}
-		// fingerid is reset each frame. An ending touch releases the controls only if its index
-		// matches the last touch that began this frame, or 0 when none began.
-		int fingerid=0;
+		// fingerid is reset each frame. An ending touch releases the controls, but when a touch
+		// began this frame, only if its index matches the last one that began.
+		int fingerid=-1;
 		for(int i=0; i <Input.touchCount;i++){
 			touch=Input.GetTouch(i);
 			ray=HudCamera.ScreenPointToRay(touch.position);
@@ -69,7 +69,7 @@ public class HudCameraScript : MonoBehaviour {
 					fingerid=i;
 					touchBegainFunctions(hit);
 					}
-					if(touch.phase==TouchPhase.Ended &&i==fingerid){
+					if(touch.phase==TouchPhase.Ended &&(fingerid<0||i==fingerid)){
 						touchEndFunctions(hit);
 					}
 				}

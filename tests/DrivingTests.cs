@@ -121,6 +121,10 @@ public class DrivingTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetFloat("handbrake"));
         Run("touch ended 640 96", "frames 1");
         Assert.Equal(0, PlayerPrefs.GetFloat("handbrake"));
+        Run("touch began 400 300", "frames 1", "touch moved 400 300", "touch began 640 96", "frames 1");
+        Assert.Equal(1, PlayerPrefs.GetFloat("handbrake"));
+        Run("touch moved 400 300", "touch ended 640 96", "frames 1");
+        Assert.Equal(0, PlayerPrefs.GetFloat("handbrake"));
 
         Run("pref pausemenu 1", "mouse 640 96", "down", "frames 1");
         Assert.Equal(0, PlayerPrefs.GetFloat("handbrake"));
