@@ -129,7 +129,7 @@ public static class Scenes
         Traffic("bus", 96.617f, 120, player);
         Traffic("van", 107.79f, 40, player);
         var oncoming = Box("oncoming", 85.605f, 0.5f, 200, new Vector3(2.5f, 2, 6), "oncoming");
-        oncoming.transform.localRotation = new Quaternion(0, 180f, 0, 1);
+        oncoming.transform.localRotation = Quaternion.Euler(0, 180f, 0);
         oncoming.AddComponent<traffictranslationopposite>().car = player;
 
         var distance = Make("distance marker", 96.617f, 0.5f, 0).AddComponent<distanceCal>();

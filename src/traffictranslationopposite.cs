@@ -21,11 +21,11 @@ public class traffictranslationopposite : MonoBehaviour {
 
 			if(xzposition==1){
 				selectedLocation_X=85.605f;
-				transform.localRotation = new Quaternion(0,180f,0,1);
+				transform.localRotation = Quaternion.Euler(0,180f,0);
 			}
 			else if(xzposition==2){
 				selectedLocation_X=96.617f;
-				transform.localRotation = new Quaternion(0,180f,0,1);
+				transform.localRotation = Quaternion.Euler(0,180f,0);
 			}
 			else if(xzposition==3){
 				selectedLocation_X=107.79f;

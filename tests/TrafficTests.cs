@@ -30,7 +30,7 @@ public class TrafficTests : GameTest
             Vector3 car = At("oncoming");
             Assert.Contains(car.x, new[] { 85.605f, 96.617f, 107.79f, 119.37f });
             Assert.InRange(car.z - At("player").z, 500, 799);
-            Assert.Equal(car.x < 100 ? 179.36f : 0, Named("oncoming").transform.eulerAngles.y, 1);
+            Assert.Equal(car.x < 100 ? 180 : 0, Named("oncoming").transform.eulerAngles.y, 1);
         }
         Run("move oncoming 96.617 0.5 300", "frames 1");
         Assert.Equal(300, At("oncoming").z);
