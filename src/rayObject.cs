@@ -22,10 +22,14 @@ public class rayObject : MonoBehaviour {
                 if (hit.collider.tag != "Untagged")
                 {
 
-                    // A tagged hit further than 20 units leaves the previous flag value unchanged.
+                    // A tagged hit further than 20 units marks that side free.
                     if (hit.distance <= 20f )
                     {
                         PlayerPrefs.SetInt("right", 1);
+                    }
+                    else
+                    {
+                        PlayerPrefs.SetInt("right", 0);
                     }
 
                 }
@@ -48,6 +52,10 @@ public class rayObject : MonoBehaviour {
                     if (hit1.distance <= 20f)
                     {
                         PlayerPrefs.SetInt("left", 1);
+                    }
+                    else
+                    {
+                        PlayerPrefs.SetInt("left", 0);
                     }
                 }
                 else if (hit1.collider.tag == "Untagged")
