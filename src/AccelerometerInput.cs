@@ -32,7 +32,7 @@ public class AccelerometerInput : MonoBehaviour
         enginesource.loop = true;
         enginesource.Play();
 
-        startangle = Mathf.Atan2(Input.acceleration.y, Input.acceleration.x) * (180 / Mathf.PI); //get the initial tilt angle
+        startangle = Mathf.Atan2(Input.acceleration.y, Input.acceleration.x) * Mathf.Rad2Deg; //get the initial tilt angle
         tempRot = new Vector3(0, 0, angle);
     }
     /// <summary>
@@ -126,12 +126,12 @@ public class AccelerometerInput : MonoBehaviour
 
     void UpdateSteeringPicture()
     {
-        angle += Mathf.Atan2(Input.acceleration.y, Input.acceleration.x) * (180 / Mathf.PI) - startangle;
+        angle += Mathf.Atan2(Input.acceleration.y, Input.acceleration.x) * Mathf.Rad2Deg - startangle;
         tempRot = new Vector3(0, 0, -angle);
         steeringImage.transform.eulerAngles = tempRot;
 
 
-        startangle = Mathf.Atan2(Input.acceleration.y, Input.acceleration.x) * (180 / Mathf.PI);
+        startangle = Mathf.Atan2(Input.acceleration.y, Input.acceleration.x) * Mathf.Rad2Deg;
     }
 
     void ThrottleUpCar()

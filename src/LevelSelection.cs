@@ -85,7 +85,7 @@ public class LevelSelection : MonoBehaviour
         for (int i = 0; i < num && i < levelButton.Length; i++)
         {
 
-            levelButton[i].GetComponent<Image>().color = new Color(1, 1, 1, 1);
+            levelButton[i].GetComponent<Image>().color = Color.white;
 
 
         }

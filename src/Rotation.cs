@@ -233,7 +233,7 @@ using UnityEngine;
 		float xDiff = p2.x - p1.x;
 		float yDiff = p2.y - p1.y;
 		// Degrees in (-180, 180], measured counter-clockwise from +x.
-		return Mathf.Atan2 (yDiff, xDiff) * (180 / Mathf.PI);
+		return Mathf.Atan2 (yDiff, xDiff) * Mathf.Rad2Deg;
 	}
 	
 	void OnGUI ()

@@ -21,7 +21,7 @@ public class playerCarHorn : MonoBehaviour {
         {
             RaycastHit hit;
             // The ray stops at 150 units, so the check for under 350 below always passes on a hit.
-            if(Physics.Raycast(transform.position,new Vector3(0 ,0 ,1),out hit, 150f))
+            if(Physics.Raycast(transform.position,Vector3.forward,out hit, 150f))
             {
                 trucklights.SetActive(true);
                 

@@ -29,11 +29,11 @@ public class traffictranslationopposite : MonoBehaviour {
 			}
 			else if(xzposition==3){
 				selectedLocation_X=107.79f;
-				transform.localRotation = new Quaternion(0,0f,0,1);
+				transform.localRotation = Quaternion.identity;
 			}
 			else if(xzposition==4){
 				selectedLocation_X=119.37f;
-				transform.localRotation = new Quaternion(0,0f,0,1);
+				transform.localRotation = Quaternion.identity;
 			}
 			
 			// Respawns 500 to 799 units ahead of the player on the chosen lane, keeping its own
