@@ -14,8 +14,7 @@ public class MultiresolutionObject : MonoBehaviour {
 		DesignHeight = 480f;
 		Screen.orientation =ScreenOrientation.Landscape;
 
-		render = gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>() as SpriteRenderer;
-		Vector3 getSize = Camera.main.WorldToScreenPoint(render.transform.localScale);
+		render = GetComponent<SpriteRenderer>();
 
 		float screenWidth = Screen.width;
 		float screenHeight = Screen.height;

@@ -14,7 +14,7 @@ using UnityEngine;
   		  float angle1;
    			 float total, prevtotal;
    			 bool isClockwise;
-   			  int Platform;
+   			  RuntimePlatform Platform;
 	   		 RaycastHit hit,hit2;
 	   		 int steeringTouchPoint=0;
 	   		 float currentsteer=0;
@@ -43,7 +43,7 @@ using UnityEngine;
 		// This touch area extends 90 units left and up from the wheel and is 400 wide, so drags
 		// slightly off the wheel still count.
 		steeringRect2 = new Rect (stx-Utils.getX(90), sty-Utils.getY(90), Utils.getX(400),Utils.getX (400) );
-		Platform = (int)Application.platform;
+		Platform = Application.platform;
 
 	}
 
@@ -59,7 +59,7 @@ using UnityEngine;
 						ray = hcamera.ScreenPointToRay(Input.mousePosition);
 						// In the editor the horizontal axis steers. Each frame adds axis*8
 						// degrees, and steer is total/180, so 90 gives 0.5.
-						if (Platform == (int)RuntimePlatform.OSXEditor || Platform == (int)RuntimePlatform.WindowsEditor) {
+						if (Platform == RuntimePlatform.OSXEditor || Platform == RuntimePlatform.WindowsEditor) {
 								if (Input.GetAxis ("Horizontal") > 0) {
 									isMouseUp = false;
 								total += Input.GetAxis ("Horizontal") * 8;

@@ -25,7 +25,6 @@ public class playerCarHorn : MonoBehaviour {
             {
                 trucklights.SetActive(true);
                 
-                float distance = hit.distance;
                 Debug.DrawLine(transform.position,hit.point);
                
                         // Untagged colliders such as road props are skipped; the hit car's tag is

@@ -16,7 +16,6 @@ public class rayObject : MonoBehaviour {
             // as taken.
             if (Physics.Raycast(transform.position, Vector3.right, out hit))
             {
-                float distance = hit.distance;
                 Debug.DrawLine(transform.position, hit.point);
                 Debug.Log(hit.collider.tag);
                 if (hit.collider.tag != "Untagged")
@@ -44,7 +43,6 @@ public class rayObject : MonoBehaviour {
             }
             if (Physics.Raycast(transform.position, Vector3.left, out hit1))
             {
-                float distance = hit1.distance;
                 Debug.DrawLine(transform.position, hit1.point);
                 Debug.Log(hit1.collider.tag);
                 if (hit1.collider.tag != "Untagged")
