@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Position is driven only through tempPos: Move applies it each call, FixedUpdate advances z by
-/// velvo, and SteerTheCar sets x.
+/// velocity, and SteerTheCar sets x.
 /// </summary>
 public class AccelerometerInput : MonoBehaviour
 {
@@ -38,10 +38,10 @@ public class AccelerometerInput : MonoBehaviour
     /// <summary>
     /// Update refreshes the markers and the wheel image only while this is true.
     /// </summary>
-    bool IsGamePaused = true;
+    bool isGameRunning = true;
 
     //digital car steering wheel angle
-    float velvo;
+    float velocity;
     float angle;
     float startangle;
     bool brake;
@@ -65,7 +65,7 @@ public class AccelerometerInput : MonoBehaviour
 
     private void Update()
     {
-        if (IsGamePaused)
+        if (isGameRunning)
         {
             // Each marker keeps its own x and y, and only its z follows the vehicle by the offset
             // captured in Start.
@@ -140,11 +140,11 @@ public class AccelerometerInput : MonoBehaviour
         if (throttle > 0.01f && !brake)
         {
             ///acceleration is here
-            if (velvo < carMaxspeed)
+            if (velocity < carMaxspeed)
             {
-                // velvo is world units per physics step and is not time-scaled, so it can
+                // velocity is world units per physics step and is not time-scaled, so it can
                 // overshoot carMaxspeed by up to 0.01.
-                velvo = velvo + 0.01f;
+                velocity = velocity + 0.01f;
             }
 
             if (enginesource.pitch <= 1.57f)
@@ -155,16 +155,16 @@ public class AccelerometerInput : MonoBehaviour
         else if (!brake)
         {
             //deceleration
-            if (velvo > carminspeed)
+            if (velocity > carminspeed)
             {
-                velvo = velvo - 0.009f;
+                velocity = velocity - 0.009f;
 
             }
             else
             {
                 // Below carminspeed, speed climbs back, so the vehicle hovers near carminspeed
                 // instead of stopping.
-                velvo = velvo + 0.01f;
+                velocity = velocity + 0.01f;
             }
 
             if(enginesource.pitch >= 0.5f)
@@ -175,13 +175,13 @@ public class AccelerometerInput : MonoBehaviour
         else
         {
             //deceleration
-            if (velvo > carminspeed)
+            if (velocity > carminspeed)
             {
-                velvo = velvo - 0.01f;
+                velocity = velocity - 0.01f;
             }
             else
             {
-                velvo = velvo + 0.01f;
+                velocity = velocity + 0.01f;
             }
 
             // Braking floors pitch at 1.0, while coasting lets it fall to 0.5.
@@ -193,7 +193,7 @@ public class AccelerometerInput : MonoBehaviour
         }
 
         //move car
-        tempPos.z = tempPos.z + velvo;
+        tempPos.z = tempPos.z + velocity;
 
     }
 

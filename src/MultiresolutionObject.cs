@@ -19,13 +19,13 @@ public class MultiresolutionObject : MonoBehaviour {
 		float screenWidth = Screen.width;
 		float screenHeight = Screen.height;
 
-		float getWidth = transform.localScale.x;
+		float scaleX = transform.localScale.x;
 		
 		// The factor is (480/800)*(width/height). For example, at 1920x1080 it is 0.6*1.778=1.067,
 		// and at 800x480 it is 1.
-		float xMultiPosY = getWidth * 480f/800f * screenWidth/screenHeight;
+		float newScaleX = scaleX * 480f/800f * screenWidth/screenHeight;
 
-		transform.localScale = new Vector3(xMultiPosY, transform.localScale.y, transform.localScale.z);
+		transform.localScale = new Vector3(newScaleX, transform.localScale.y, transform.localScale.z);
 		// Position x gets the same factor. This runs once, because reapplying it compounds.
 		float xPos = transform.localPosition.x * 480f/800f * screenWidth/screenHeight;
 

@@ -9,7 +9,7 @@ public class pathselection1 : MonoBehaviour
     RaycastHit hit;
     public GameObject lockDialog;
     public GameObject[] levels;
-    int indexx = -1;
+    int routeIndex = -1;
 
 
     // Use this for initialization
@@ -75,56 +75,57 @@ public class pathselection1 : MonoBehaviour
         {
             if (Input.GetMouseButtonUp(0))
             {
-                func(hit);
+                buttonFunctions(hit);
             }
         }
     }
-    void func(RaycastHit hit)
+    void buttonFunctions(RaycastHit hit)
     {
         if (hit.collider.name == "Back Button")
         {
             GetComponent<AudioSource>().PlayOneShot(adio);
             Application.LoadLevel("Vehicle Selection");
         }
-        // Confirms the purchase picked by the last route tap; with indexx at -1 nothing is bought.
+        // Confirms the purchase picked by the last route tap; with routeIndex at -1 nothing is
+        // bought.
         if (hit.collider.tag == "ok")
         {
             GetComponent<AudioSource>().PlayOneShot(adio);
-            if (indexx == 1)
+            if (routeIndex == 1)
             {
                 PlayerPrefs.SetInt("desertpath", 1);
-                levels[indexx].transform.GetChild(0).gameObject.SetActive(false);
+                levels[routeIndex].transform.GetChild(0).gameObject.SetActive(false);
                 // Takes 1000 coins for the unlock, the same amount checked before the dialog
                 // opens, so the balance cannot go below zero from one purchase.
                 PlayerPrefs.SetInt("TotalEarning", (PlayerPrefs.GetInt("TotalEarning") - 1000));
                 // Slides the dialog back to y = -6, off screen, and clears the pending choice so a
                 // second OK press does not charge again.
                 iTween.MoveTo(lockDialog, iTween.Hash("y", -6f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
-                indexx = -1;
+                routeIndex = -1;
             }
-            else if (indexx == 2)
+            else if (routeIndex == 2)
             {
                 PlayerPrefs.SetInt("snowpath", 1);
-                levels[indexx].transform.GetChild(0).gameObject.SetActive(false);
+                levels[routeIndex].transform.GetChild(0).gameObject.SetActive(false);
                 PlayerPrefs.SetInt("TotalEarning", (PlayerPrefs.GetInt("TotalEarning") - 1000));
                 iTween.MoveTo(lockDialog, iTween.Hash("y", -6f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
-                indexx = -1;
+                routeIndex = -1;
             }
-            else if (indexx == 3)
+            else if (routeIndex == 3)
             {
                 PlayerPrefs.SetInt("seapath", 1);
-                levels[indexx].transform.GetChild(0).gameObject.SetActive(false);
+                levels[routeIndex].transform.GetChild(0).gameObject.SetActive(false);
                 PlayerPrefs.SetInt("TotalEarning", (PlayerPrefs.GetInt("TotalEarning") - 1000));
                 iTween.MoveTo(lockDialog, iTween.Hash("y", -6f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
-                indexx = -1;
+                routeIndex = -1;
             }
-            else if (indexx == 4)
+            else if (routeIndex == 4)
             {
                 PlayerPrefs.SetInt("randompath", 1);
-                levels[indexx].transform.GetChild(0).gameObject.SetActive(false);
+                levels[routeIndex].transform.GetChild(0).gameObject.SetActive(false);
                 PlayerPrefs.SetInt("TotalEarning", (PlayerPrefs.GetInt("TotalEarning") - 1000));
                 iTween.MoveTo(lockDialog, iTween.Hash("y", -6f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
-                indexx = -1;
+                routeIndex = -1;
             }
         }
         // Exactly one of the five route flags is set to 1 before loading, and the next scene reads
@@ -150,7 +151,7 @@ public class pathselection1 : MonoBehaviour
             // loads.
             if (PlayerPrefs.GetInt("desertpath") == 0 && PlayerPrefs.GetInt("TotalEarning") >= 1000)
             {
-                indexx = 1;
+                routeIndex = 1;
                 // Opens the confirm dialog at y = 0; the route only unlocks when OK is pressed.
                 iTween.MoveTo(lockDialog, iTween.Hash("y", 0f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
 
@@ -172,7 +173,7 @@ public class pathselection1 : MonoBehaviour
             GetComponent<AudioSource>().PlayOneShot(adio);
             if (PlayerPrefs.GetInt("snowpath") == 0 && PlayerPrefs.GetInt("TotalEarning") >= 1000)
             {
-                indexx = 2;
+                routeIndex = 2;
                 iTween.MoveTo(lockDialog, iTween.Hash("y", 0f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
             }
             if (PlayerPrefs.GetInt("snowpath") == 1)
@@ -190,7 +191,7 @@ public class pathselection1 : MonoBehaviour
             GetComponent<AudioSource>().PlayOneShot(adio);
             if (PlayerPrefs.GetInt("seapath") == 0 && PlayerPrefs.GetInt("TotalEarning") >= 1000)
             {
-                indexx = 3;
+                routeIndex = 3;
                 iTween.MoveTo(lockDialog, iTween.Hash("y", 0f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
             }
             if (PlayerPrefs.GetInt("seapath") == 1)
@@ -210,7 +211,7 @@ public class pathselection1 : MonoBehaviour
             GetComponent<AudioSource>().PlayOneShot(adio);
             if (PlayerPrefs.GetInt("randompath") == 0 && PlayerPrefs.GetInt("TotalEarning") >= 1000)
             {
-                indexx = 4;
+                routeIndex = 4;
                 iTween.MoveTo(lockDialog, iTween.Hash("y", 0f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
             }
                 if (PlayerPrefs.GetInt("randompath") == 1 )

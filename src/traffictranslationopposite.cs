@@ -17,21 +17,21 @@ public class traffictranslationopposite : MonoBehaviour {
 		if(transform.position.z<GameObject.FindGameObjectWithTag("car").transform.position.z-30){
 			// The integer Random.Range excludes the upper bound, so this picks one of the four
 			// lanes, 1 to 4.
-			int xzposition = Random.Range(1,5);
+			int lane = Random.Range(1,5);
 
-			if(xzposition==1){
+			if(lane==1){
 				selectedLocation_X=85.605f;
 				transform.localRotation = Quaternion.Euler(0,180f,0);
 			}
-			else if(xzposition==2){
+			else if(lane==2){
 				selectedLocation_X=96.617f;
 				transform.localRotation = Quaternion.Euler(0,180f,0);
 			}
-			else if(xzposition==3){
+			else if(lane==3){
 				selectedLocation_X=107.79f;
 				transform.localRotation = Quaternion.identity;
 			}
-			else if(xzposition==4){
+			else if(lane==4){
 				selectedLocation_X=119.37f;
 				transform.localRotation = Quaternion.identity;
 			}
