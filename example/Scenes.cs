@@ -123,7 +123,6 @@ public static class Scenes
 
         var sprite = Make("sprite", 3, HudY + 4.5f, 10, parent: hud);
         sprite.transform.localScale = new Vector3(2, 1, 1);
-        sprite.AddComponent<SpriteRenderer>();
         sprite.AddComponent<MultiresolutionObject>();
 
         Traffic("bus", 96.617f, 120, player);

@@ -5,7 +5,6 @@ public class MultiresolutionObject : MonoBehaviour {
 	public float DesignWidth;
 	public float DesignHeight;
 
-	SpriteRenderer render;
 	// Use this for initialization
 	void Start () {
 
@@ -13,8 +12,6 @@ public class MultiresolutionObject : MonoBehaviour {
 		DesignWidth = 800f;
 		DesignHeight = 480f;
 		Screen.orientation =ScreenOrientation.Landscape;
-
-		render = GetComponent<SpriteRenderer>();
 
 		float screenWidth = Screen.width;
 		float screenHeight = Screen.height;

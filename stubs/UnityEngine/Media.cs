@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (written for this project, not Unity's code): sound, animation,
-// text, sprites and the immediate-mode GUI keep what a person would see or hear, and play nothing.
+// text, textures and the immediate-mode GUI keep what a person would see or hear, and play nothing.
 using System;
 using System.Collections.Generic;
 
@@ -49,10 +49,6 @@ namespace UnityEngine
 
         public override string ToString() => $"TextMesh text={text}";
     }
-
-    public class Renderer : Component { }
-
-    public class SpriteRenderer : Renderer { }
 
     public class Texture : Object { }
 

@@ -112,13 +112,6 @@ namespace UnityEngine
             transform.position + transform.right * ((p.x - Screen.width / 2f) * UnitsPerPixel) + transform.up * ((p.y - Screen.height / 2f) * UnitsPerPixel),
             transform.forward);
 
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            Vector3 d = p - transform.position;
-            return new Vector3(Vector3.Dot(d, transform.right) / UnitsPerPixel + Screen.width / 2f,
-                Vector3.Dot(d, transform.up) / UnitsPerPixel + Screen.height / 2f, Vector3.Dot(d, transform.forward));
-        }
-
         public override string ToString() => FormattableString.Invariant($"Camera fieldOfView={fieldOfView}");
     }
 }
